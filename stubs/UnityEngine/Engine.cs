@@ -110,7 +110,6 @@ namespace UnityEngine
         /// <summary>Ends whatever runs and starts afresh with scene 0, as a new process would.</summary>
         public static void Start(Action<int> sceneBuilder)
         {
-            foreach (GameObject go in objects.ToArray()) Destroy(go);
             quit = false;
             nextScene = null;
             Input.EndFrame();
