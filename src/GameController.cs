@@ -589,6 +589,13 @@ public class GameController : MonoBehaviour
             listNumberWIthSign = GetArrayOfNumberBetween(5, 30);
         }
         listPossibeCombinatins = getArrayOfThreePossibeCombinationofArray(listNumberWIthSign);
+        // A level draws six targets: one at the start and one at each of the five matches. A
+        // random board whose paths give fewer is dealt again.
+        if (listPossibeCombinatins.Count < 6)
+        {
+            FillNumberWithArrayList();
+            return;
+        }
         for (int i = 0; i < listNumberWIthSign.Count; i++)
         {
             // Tiles are found by the names Tile_1..Tile_9, which match the 1-based cell numbers
@@ -600,8 +607,8 @@ public class GameController : MonoBehaviour
 
 
     /// <summary>
-    /// Draws a target without replacement. An empty combination list would make the index access
-    /// throw, so a board needs enough valid paths for every match before the win.
+    /// Draws a target without replacement. FillNumberWithArrayList only deals boards with at least
+    /// six targets, so the list still holds one at every match before the win.
     /// </summary>
     void GenerateNewResult()
     {

@@ -64,6 +64,20 @@ public class RuleTests
     static void Call(object target, string method) =>
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
 
+    // Past level 80 the board is dealt from 5..30, where many boards give fewer than six targets.
+    [Fact]
+    public void LateBoards_EveryGameInTurnCanBeWon()
+    {
+        using var play = new Play();
+        play.Game(120);
+        for (int game = 0; game < 8; game++)
+        {
+            Assert.DoesNotContain("Exception", play.Win());
+            Assert.Equal(0, At("GameWinPannel").y);
+            play.Run("click ButtonNextLevel", "wait 0.5");
+        }
+    }
+
     [Fact]
     public void RankBands_ChangeAtTheirEdgesAndStopAfterFifty()
     {
