@@ -276,13 +276,14 @@ public class GameController : MonoBehaviour
 
     /// <summary>
     /// Called before RestartGame to replay the level that was just won, since GameWin has already
-    /// advanced it. With no chosen level, kLevelReached is left as it is.
+    /// advanced it. With no chosen level, the won level becomes the chosen one, so kLevelReached
+    /// keeps its progress.
     /// </summary>
     void DecrementToPreviousLevel()
     {
         if (PlayerPrefs.GetInt(GameKeys.kPrefLoadedLevel) == 0)
         {
-            
+            PlayerPrefs.SetInt(GameKeys.kPrefLoadedLevel, PlayerPrefs.GetInt(GameKeys.kLevelReached) - 1);
         }
         else
         {

@@ -19,8 +19,8 @@ public class ThemeColorChanger : MonoBehaviour
 	
 	void Start () 
     {
-        // Applies the theme once on load, because OnThemeChange fires only when the player cycles
-        // themes.
+        // Applies the theme once on load; ThemeManager's Start raises OnThemeChange again once it
+        // has copied the current theme, in case it starts after this.
         ChangeTheme(); 
 		
 	}

@@ -55,6 +55,12 @@ public class ThemeManager : MonoBehaviour {
        currentTheme. sliderFill =   tC[GameKeys.currentThemeIndex].sliderFill;
        currentTheme. spritePopupBackground =   tC[GameKeys.currentThemeIndex].spritePopupBackground;
        currentTheme. spritePopupForground =   tC[GameKeys.currentThemeIndex].spritePopupForground;
+
+       // Listeners whose Start ran before this one read the theme before it was copied.
+       if(OnThemeChange != null)
+       {
+           OnThemeChange();
+       }
     }
 	
 	public void ChangeCurrentTheme()

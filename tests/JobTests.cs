@@ -229,6 +229,11 @@ public class JobTests
         play.Run("click LoadHomeScreen", "wait 5");
         Assert.Equal(4, GameKeys.currentThemeIndex);
         Assert.NotNull(Host.Find("HomeController"));
+
+        play.Game(4);
+        play.Win();
+        play.Run("click ButtonRestartAfterWin");
+        Assert.Equal(("LEVEL 4", 5), (Text("TextLevel"), Pref(GameKeys.kLevelReached)));
     }
 
     [Fact]
@@ -275,6 +280,17 @@ public class JobTests
         old.spriteE = new Sprite { name = "FixedEven" };
         play.Run("wait 0.1");
         Assert.Equal(("FixedOdd", "FixedEven"), (Get<SpriteRenderer>("Tile_1").sprite.name, Get<SpriteRenderer>("Tile_2").sprite.name));
+
+        // A listener that starts before ThemeManager still gets the theme it copies.
+        play.Run("click ChangeCurrentTheme");
+        ThemeManager first = ThemeManager.instance;
+        UnityEngine.Object.Destroy(first.gameObject);
+        play.Run("wait 0.1");
+        new GameObject("Early", typeof(SpriteRenderer), typeof(ThemeColorChanger)).GetComponent<ThemeColorChanger>().objectType = "Odd";
+        ThemeManager second = new GameObject("ThemeManager").AddComponent<ThemeManager>();
+        (second.tC, second.currentTheme) = (first.tC, new ThemeColors());
+        play.Run("wait 0.1");
+        Assert.Equal("Odd1", Get<SpriteRenderer>("Early").sprite?.name);
     }
 
     [Fact]

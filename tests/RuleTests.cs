@@ -45,12 +45,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void LevelSteps_ChosenLevelLiftsTheReachedOneOnlyAtTheFrontierAndEndlessNeverStepsBack()
+    public void LevelSteps_ChosenLevelLiftsTheReachedOneOnlyAtTheFrontierAndAStepBackKeepsIt()
     {
         using var play = new Play();
         play.Game();
         GameController game = Get<GameController>("GameController");
-        foreach ((int reached, int chosen, int upReached, int upChosen, int backChosen) in new[] { (5, 2, 5, 3, 2), (5, 5, 6, 6, 5), (5, 0, 6, 0, 0) })
+        foreach ((int reached, int chosen, int upReached, int upChosen, int backChosen) in new[] { (5, 2, 5, 3, 2), (5, 5, 6, 6, 5), (5, 0, 6, 0, 5) })
         {
             PlayerPrefs.SetInt(GameKeys.kLevelReached, reached);
             PlayerPrefs.SetInt(GameKeys.kPrefLoadedLevel, chosen);
