@@ -199,15 +199,15 @@ public class HomeController : MonoBehaviour {
     }
 
 
-	void OnAlertViewClosedWithButtonName(string index)
+	void OnAlertViewClosedWithButtonName(string nameButton)
 	{
 		// Must match the button titles passed in ButtonRemoveAd exactly; "Cancel" does nothing.
-		if (index == "Buy")
+		if (nameButton == "Buy")
 		{
 			IPController.instance.BuyItemAtIndex(0);
             
 		}
-		else if (index == "Restore")
+		else if (nameButton == "Restore")
 		{
             IPController.instance.RestoreItems();
 		}
