@@ -684,20 +684,20 @@ public class GameController : MonoBehaviour
     {
         int CombinationCheckNum;
         // Turns the 1-based cell numbers used by the callers into 0-based list indices.
-        int minusMate = 1;
-        if (arryData[sign1 - minusMate] == GameKeys.kPlus)
+        int firstCell = 1;
+        if (arryData[sign1 - firstCell] == GameKeys.kPlus)
         {
-            CombinationCheckNum = int.Parse(arryData[one - minusMate]) * int.Parse(arryData[two - minusMate]);
+            CombinationCheckNum = int.Parse(arryData[one - firstCell]) * int.Parse(arryData[two - firstCell]);
         }
         else
         {
             // Float division is used only to test for a remainder. The integer division below then
             // produces the value. With 5 / 2, x is 2.5, so the path returns 0 and is never offered
             // as a target.
-            float x = (float.Parse(arryData[one - minusMate]) / float.Parse(arryData[two - minusMate]));
+            float x = (float.Parse(arryData[one - firstCell]) / float.Parse(arryData[two - firstCell]));
             if ((x % 1) == 0)
             {
-                CombinationCheckNum = int.Parse(arryData[one - minusMate]) / int.Parse(arryData[two - minusMate]);
+                CombinationCheckNum = int.Parse(arryData[one - firstCell]) / int.Parse(arryData[two - firstCell]);
             }
             else
             {
@@ -705,18 +705,18 @@ public class GameController : MonoBehaviour
             }
         }
 
-        if (arryData[sign2 - minusMate] == GameKeys.kPlus)
+        if (arryData[sign2 - firstCell] == GameKeys.kPlus)
         {
-            CombinationCheckNum *= int.Parse(arryData[three - minusMate]);
+            CombinationCheckNum *= int.Parse(arryData[three - firstCell]);
         }
         else
         {
             // Same exactness test for the second operator. The running value may itself be a
             // quotient from the first step.
-            float y = (CombinationCheckNum / float.Parse(arryData[three - minusMate]));
+            float y = (CombinationCheckNum / float.Parse(arryData[three - firstCell]));
             if ((y % 1) == 0)
             {
-                CombinationCheckNum /= int.Parse(arryData[three - minusMate]);
+                CombinationCheckNum /= int.Parse(arryData[three - firstCell]);
             }
             else
             {
