@@ -79,7 +79,7 @@ public partial class Host
     /// <summary>As a button wired to the method would call it, on the first active component that has it.</summary>
     static void Click(string method, string arg)
     {
-        foreach (MonoBehaviour target in Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList())
+        foreach (MonoBehaviour target in Engine.Live())
         {
             MethodInfo m = target.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
             if (m == null) continue;

@@ -141,7 +141,8 @@ namespace UnityEngine
             if (nextScene != null && !quit) LoadScene(nextScene.Value);
         }
 
-        static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
+        /// <summary>The scripts on active objects, in the order their objects were made.</summary>
+        public static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
         static bool Alive(MonoBehaviour mb) => !mb.destroyed && mb.gameObject.activeInHierarchy;
 
         internal static void Wake(MonoBehaviour mb)
